@@ -184,12 +184,13 @@ public class GameControl : MonoBehaviour {
 		loadData();
 		// Earnings, the scene refresh and saving each run once per second from the moment the game
 		// starts. The availability checks wait one second and then repeat every half second. The
-		// leaderboard score is submitted every 10 seconds.
+		// leaderboard score is submitted and the achievements are checked every 10 seconds.
 		InvokeRepeating("addEarnings",0f,1);
 		InvokeRepeating("updateScene",0f,1f);
 		InvokeRepeating("updateScores",0f,1);
 		InvokeRepeating("checkForAvailability",1f,0.5f);
 		InvokeRepeating("updateGameCenterScore",10f,10f);
+		InvokeRepeating("achievementCheck",10f,10f);
 
 		// Rates must be calculated after loadData, because saved CPER and PPC are replaced here by
 		// values derived from the units.
@@ -690,9 +691,7 @@ public class GameControl : MonoBehaviour {
 				upgrade_icons_images[i].sprite=unknown;
 				
 			}else{
-				// The icon comes from unit_icons, not upgrade_icons, so an unlocked upgrade shows
-				// the sprite of the matching unit.
-				upgrade_icons_images[i].sprite= unit_icons[i];
+				upgrade_icons_images[i].sprite= upgrade_icons[i];
 				upgrade_costs[i].enabled=true;
 				upgrade_titles[i].enabled=true;
 			}
@@ -861,15 +860,14 @@ public class GameControl : MonoBehaviour {
 
 	public void setDollarSprite(){ 
 
-			// Exactly 50 fails every range and falls through to dollars[0]. The dollars array
-			// needs six sprites.
+			// The dollars array needs six sprites.
 			if(PPC>=5f && PPC<10f){
 				Obj2Spawn.sprite=dollars[1];
 			}else if(PPC>=10f && PPC<20f){
 				Obj2Spawn.sprite=dollars[2];
 			}else if(PPC>=20f && PPC<50f){
 				Obj2Spawn.sprite=dollars[3];
-			}else if(PPC>50f && PPC<100f){
+			}else if(PPC>=50f && PPC<100f){
 				Obj2Spawn.sprite=dollars[4];
 			}else if(PPC>=100){
 				Obj2Spawn.sprite=dollars[5];

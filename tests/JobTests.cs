@@ -91,6 +91,7 @@ public class JobTests {
 	[InlineData(5f, "dollars2")]
 	[InlineData(10f, "dollars3")]
 	[InlineData(20f, "dollars4")]
+	[InlineData(50f, "dollars5")]
 	[InlineData(100f, "dollars6")]
 	public void J2_DollarSpriteFollowsTapValue(float ppc, string sprite) {
 		Begin();
@@ -207,6 +208,7 @@ public class JobTests {
 		GameControl.Points = 500;
 		shown = Do("wait 1", "call GameControl UnitIconClick 0", "call GameControl UpgradeIconClick 0", "show");
 		Assert.Contains("unit_icons_images1 [unit_icons1]", shown);
+		Assert.Contains("upgrade_icons_images1 [upgrade_icons1]", shown);
 		Assert.Contains("unit_purchase_buttons1 [", shown);
 		Assert.Contains("upgrade_purchase_buttons1 [", shown);
 		Assert.Contains("unitInfoTitle \"Unit 1\"", shown);
@@ -258,6 +260,17 @@ public class JobTests {
 		Assert.DoesNotContain("leaderboardsImg [", Do("call GameControl clickedGameCenterIcon", "show"));
 		GameControl.TotalPoints = 950000000;
 		Assert.Contains("TOP_EARNERS 950000000", Do("wait 10", "call GameControl clickedLeaderboards"));
+	}
+
+	[Fact]
+	public void J12_AchievementsUnlockByTapsCashAndLevel() {
+		Begin("TotalClicks=20000", "TotalPoints=1000000", "CurrentLevel=5");
+		GameControl.PPC = 1001;
+		var shown = Do("wait 10", "call GameControl clickedAchievements");
+		foreach (var id in new[] { "CLICKS_20K", "PPC_1000", "POINTS_1M", "LEVEL_5" })
+			Assert.Contains("YOUR_ACHIEVEMENT_ID_" + id, shown);
+		foreach (var id in new[] { "CLICKS_50K", "POINTS_1B", "LEVEL_10" })
+			Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID_" + id, shown);
 	}
 
 	[Fact]
