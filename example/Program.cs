@@ -82,7 +82,7 @@ public static class Program {
 	}
 
 	// One line an object, indented under its parent: each active object not under a disabled canvas.
-	public static string Show() {
+	static string Show() {
 		var s = new StringBuilder();
 		foreach (var o in Engine.Objects.Where(o => o.transform.parent == null).ToList())
 			Show(o.transform, 0, s);

@@ -262,7 +262,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return Engine.Step; } }
-		public static float time { get { return (float)Engine.Now; } }
 	}
 
 	public static class Debug {
