@@ -382,5 +382,10 @@ public class JobTests {
 		Assert.False(item.Equals(new ListViewCustomSampleItemDescription { Icon = icon, Name = "Knight", Progress = 4 }));
 		Assert.False(item.Equals(new ListViewCustomSampleItemDescription { Icon = new Sprite(), Name = "Knight", Progress = 3 }));
 		Assert.False(item.Equals("Knight"));
+		var blank = new ListViewCustomSampleItemDescription { Progress = 3 };
+		var blankTwin = new ListViewCustomSampleItemDescription { Progress = 3 };
+		Assert.True(blank.Equals(blankTwin));
+		Assert.False(blank.Equals(item));
+		Assert.Equal(blank.GetHashCode(), blankTwin.GetHashCode());
 	}
 }

@@ -15,12 +15,12 @@ namespace UIWidgets {
 		public int Progress;
 		
 		/// <summary>
-		/// XORs the same three fields Equals compares, so equal items hash equally. Icon and Name
-		/// must be set.
+		/// XORs the same three fields Equals compares, so equal items hash equally. A null Icon or
+		/// Name counts as 0.
 		/// </summary>
 		public override int GetHashCode()
 		{
-		return Icon.GetHashCode() ^ Name.GetHashCode() ^ Progress;
+		return (Icon==null ? 0 : Icon.GetHashCode()) ^ (Name==null ? 0 : Name.GetHashCode()) ^ Progress;
 	}
 		
 		public override bool Equals(System.Object obj)
@@ -31,7 +31,7 @@ namespace UIWidgets {
 				return false;
 			}
 			
-			return (Name==o.Name) && (Progress==o.Progress) && Icon.Equals(o.Icon);
+			return (Name==o.Name) && (Progress==o.Progress) && (Icon==o.Icon);
 		}
 	}
 	
