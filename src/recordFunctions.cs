@@ -27,6 +27,7 @@ public class recordFunctions : MonoBehaviour {
 		// empty.
 		scratch.clip = scratchArray [Random.Range (0, scratchArray.Length)];
 		scratch.pitch = Random.Range (1f, 1.5f);
+		scratch.Play ();
 		StartCoroutine (expand ());
 		spawnAmount ();
 

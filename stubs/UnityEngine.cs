@@ -168,6 +168,11 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float pitch = 1;
+
+		// Nothing is heard: a play is logged.
+		public void Play() {
+			Debug.Log(gameObject.name + " plays " + (clip == null ? "" : clip.name) + " at pitch " + pitch.ToString("0.##"));
+		}
 	}
 
 	public class WaitForSeconds {

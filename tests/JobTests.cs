@@ -69,6 +69,7 @@ public class JobTests {
 		Assert.Equal(before + GameControl.PPC, GameControl.Points);
 		Assert.Equal(taps + 1, GameControl.TotalClicks);
 		Assert.Matches("scratch sound scratchArray\\d+ pitch 1", shown);
+		Assert.Matches("scratch plays scratchArray\\d+ at pitch 1", shown);
 		Assert.Contains("scale 1.2", shown);
 		Assert.Contains("amt(Clone) \"+ $0.02\"", shown);
 		Assert.Contains("Obj2Spawn(Clone) [dollars1] at (", shown);
