@@ -37,6 +37,7 @@ public class GameControl : MonoBehaviour {
 	public Sprite unknown;
 
 	public static bool isBoosting;
+	int boostsRunning;
 	public Image recordImage;
 	public Sprite[] records;
 	public Image noteLeft;
@@ -174,6 +175,8 @@ public class GameControl : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		gpShowing=false;
+		// A boost that ran when the scene was loaded again ended with it.
+		isBoosting=false;
 
 		noteLeft.enabled=false;
 		noteRight.enabled=false;
@@ -315,6 +318,7 @@ public class GameControl : MonoBehaviour {
 	/// </summary>
 	IEnumerator boostMe()
 	{
+		boostsRunning++;
 		isBoosting=true;
 		calculateRates();
 
@@ -327,9 +331,10 @@ public class GameControl : MonoBehaviour {
 		AudioSource mUTrk=mUT.GetComponent<AudioSource>();
 		mUTrk.pitch=.66f;
 		
-		// A second reward during a boost starts another coroutine. The first one to finish clears
-		// isBoosting for both.
+		// A second reward during a boost starts another coroutine. Only the last one to finish
+		// ends the boost.
 		yield return new WaitForSeconds(30);
+		if(--boostsRunning>0) yield break;
 		isBoosting=false;
 		calculateRates();
 		
