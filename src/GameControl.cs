@@ -175,7 +175,7 @@ public class GameControl : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		gpShowing=false;
-		// A boost that ran when the scene was loaded again ended with it.
+		// A boost still running when the scene was reloaded ended with the old scene.
 		isBoosting=false;
 
 		noteLeft.enabled=false;
