@@ -327,9 +327,8 @@ public class GameControl : MonoBehaviour {
 		boostModeImg.enabled=true;
 		recordImage.sprite=records[1];
 		
-		Transform mUT=Camera.main.transform.Find("mainLoop");
-		AudioSource mUTrk=mUT.GetComponent<AudioSource>();
-		mUTrk.pitch=.66f;
+		AudioSource mainLoop=Camera.main.transform.Find("mainLoop").GetComponent<AudioSource>();
+		mainLoop.pitch=.66f;
 		
 		// A second reward during a boost starts another coroutine. Only the last one to finish
 		// ends the boost.
@@ -343,7 +342,7 @@ public class GameControl : MonoBehaviour {
 		boostModeImg.enabled=false;
 		recordImage.sprite=records[0];
 		
-		mUTrk.pitch=1f;
+		mainLoop.pitch=1f;
 	}
 		
 	
@@ -1105,7 +1104,7 @@ public class GameControl : MonoBehaviour {
 
 		CryptoPlayerPrefs.SetFloat("TotalPoints",TotPoints);
 		UnitManager.Prestige=prestige;
-		UnitManager.SetPrestigeForRealCunt();
+		UnitManager.SavePrestige();
 		CryptoPlayerPrefs.SetInt ("TotalTime",TotTime);
 		CryptoPlayerPrefs.SetInt ("CurrentLevel",CurLevel);
 		CryptoPlayerPrefs.SetInt ("TotalClicks",cTaps);

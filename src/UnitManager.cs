@@ -37,7 +37,7 @@ public class UnitManager : MonoBehaviour {
 	/// Writes the in-memory Prestige to settings. A changed Prestige is not kept across restarts
 	/// until this runs.
 	/// </summary>
-	public static void SetPrestigeForRealCunt() {
+	public static void SavePrestige() {
 		CryptoPlayerPrefs.SetFloat ("Prestige", Prestige);
 	}
 	

@@ -6,12 +6,12 @@ public class boosterNoteFunctions : MonoBehaviour {
 
 	public Sprite[] notes;
 	private Image img;
-	int z;
+	int noteIndex;
 
 	// Use this for initialization
 	void Start () {
 		img = gameObject.GetComponent<Image> ();
-		z = 0;
+		noteIndex = 0;
 		StartCoroutine ("doit");
 	}
 
@@ -25,11 +25,11 @@ public class boosterNoteFunctions : MonoBehaviour {
 
 	void animateIt() {
 		// Only the first four sprites are cycled, so notes needs at least four entries. The reset
-		// before indexing keeps z between 0 and 3.
-		if (z >= 4) {
-			z = 0;
+		// before indexing keeps noteIndex between 0 and 3.
+		if (noteIndex >= 4) {
+			noteIndex = 0;
 		}
-		img.sprite = notes [z];
-		z++;
+		img.sprite = notes [noteIndex];
+		noteIndex++;
 	}
 }
