@@ -799,12 +799,10 @@ public class GameControl : MonoBehaviour {
 			int hours=TotalTime/3600;
 			int mins=(TotalTime%3600)/60;
 			int secs=(TotalTime%3600)%60;
-			
-			string TotTimeString=hours+":"+mins+":"+secs;
 
 			totalTapsText.text=TotalClicks.ToString("n0");
 			totalCashText.text=TotalPoints.ToString("n2");
-			totalTimeText.text=TotTimeString;
+			totalTimeText.text=hours+":"+mins+":"+secs;
 			currentLevelText.text=CurrentLevel.ToString();
 		}
 	}
@@ -816,7 +814,7 @@ public class GameControl : MonoBehaviour {
 
 			// Spawn x stays 5 px inside the unit canvas width, and the object is placed at the top
 			// edge of bgCanvas in pixels.
-			int x=UnityEngine.Random.Range((int)5,(int)(unit_canvas.pixelRect.width-5));
+			int x=UnityEngine.Random.Range(5,(int)(unit_canvas.pixelRect.width-5));
 			
 			Vector3 place=new Vector3(x, bgCanvas.pixelRect.height);
 			
@@ -825,7 +823,7 @@ public class GameControl : MonoBehaviour {
 			clone.transform.SetParent(bgCanvas.transform,true);
 		}else{
 			for(int i=0;i<10;i++){
-				int x=UnityEngine.Random.Range((int)5,(int)(unit_canvas.pixelRect.width-5));
+				int x=UnityEngine.Random.Range(5,(int)(unit_canvas.pixelRect.width-5));
 				
 				Vector3 place=new Vector3(x, bgCanvas.pixelRect.height);
 				
